@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+namespace MelvoLin
+{
+    /// <summary>
+    /// The feedback payload. remarks may start with a comma, and Files is never set by the mapper.
+    /// </summary>
+    public class ReverseFeedbackRequest
+    {
+        public string claimNumber { get; set; }
+        public string status { get; set; }
+        public string remarks { get; set; }
+        public string approvedAmount { get; set; }
+        public List<File> Files { get; set; }
+
+    }
+    public class File
+    {
+        public string name { get; set; }
+        public string docId { get; set; }
+
+    }
+}
