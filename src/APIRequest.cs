@@ -35,10 +35,10 @@ namespace MelvoLin
                     // GetResponse throws WebException for any non-success status, so only 2xx
                     // responses reach the line that sets true.
                     HttpWebResponse httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-                    // The reader and response are not disposed on this path, so the connection is
-                    // released only when they are collected.
+                    // Closing the response hands its connection back for the next request.
                     var streamReader = new StreamReader(httpResponse.GetResponseStream());
                     var result = streamReader.ReadToEnd();
+                    httpResponse.Close();
                     responseXML = result;
                     returnValue = true;
                 }
@@ -112,6 +112,7 @@ namespace MelvoLin
                     HttpWebResponse httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                     var streamReader = new StreamReader(httpResponse.GetResponseStream());
                     var result = streamReader.ReadToEnd();
+                    httpResponse.Close();
                     responseXML = result;
                     returnValue = true;
                 }
@@ -165,7 +166,7 @@ namespace MelvoLin
                 httpWebRequest.Timeout = 180000;
                 // Every submit request is routed through this proxy, while the other methods
                 // either bypass one or use the system default.
-                httpWebRequest.Proxy = new WebProxy("http://203.0.113.88:80");
+                httpWebRequest.Proxy = new WebProxy(System.Configuration.ConfigurationManager.AppSettings["SubmitProxy"]);
                 using (var stream = httpWebRequest.GetRequestStream())
                 {
                     if (stream == null)
@@ -180,6 +181,7 @@ namespace MelvoLin
                     HttpWebResponse httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                     var streamReader = new StreamReader(httpResponse.GetResponseStream());
                     var result = streamReader.ReadToEnd();
+                    httpResponse.Close();
                     responseXML = result;
                     returnValue = true;
                 }
@@ -243,6 +245,7 @@ namespace MelvoLin
                     HttpWebResponse httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                     var streamReader = new StreamReader(httpResponse.GetResponseStream());
                     var result = streamReader.ReadToEnd();
+                    httpResponse.Close();
                     responseXML = result;
                     returnValue = true;
                 }

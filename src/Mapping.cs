@@ -271,9 +271,7 @@ namespace MelvoLin
                 {
                     claimData.admissionDate = ProbableDOA + " " + AdmitTime;
                 }
-                // This reads Date_of_discharge, a different member from date_of_discharge used
-                // above.
-                if (claimDetail.Date_of_discharge == "" || claimDetail.Date_of_discharge == null)
+                if (claimDetail.date_of_discharge == "" || claimDetail.date_of_discharge == null)
                 {
                     claimData.dischargeDate = ProbableDOD + " " + DischargeTime;
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.Threading;
 using System.Web.Script.Serialization;
@@ -62,11 +63,11 @@ namespace MelvoLin
                 // the call still goes out.
                 if (!string.IsNullOrEmpty(getEntityReq.PolicyNumber))
                 {
-                    getEntity = "https://policy-pts.example/BaNCSServicesHL/api/UnderwritingServices/HealthMember/13.0/getEntity?policyNumber=" + EscapeUrlPart(getEntityReq.PolicyNumber);
+                    getEntity = ConfigurationManager.AppSettings["policy-pts"] + "/BaNCSServicesHL/api/UnderwritingServices/HealthMember/13.0/getEntity?policyNumber=" + EscapeUrlPart(getEntityReq.PolicyNumber);
                 }
                 else
                 {
-                    getEntity = "https://policy-pts.example/BaNCSServicesHL/api/UnderwritingServices/HealthMember/13.0/getEntity?proposalNumber=" + EscapeUrlPart(getEntityReq.ProposalNumber);
+                    getEntity = ConfigurationManager.AppSettings["policy-pts"] + "/BaNCSServicesHL/api/UnderwritingServices/HealthMember/13.0/getEntity?proposalNumber=" + EscapeUrlPart(getEntityReq.ProposalNumber);
                 }
                 // The log rows are inserted only after decryption and parsing succeed. If those
                 // steps throw, the updates below reuse the ids left from earlier, or 0 on a fresh
@@ -145,7 +146,7 @@ namespace MelvoLin
                 ResMessage = encrypt_decrypt.Decrypt(Req1.EncryptedPayload, skey);
                 customerDetailsReq = new JavaScriptSerializer().Deserialize<CustomerDetailsReq>(ResMessage);
                 // The member code is escaped into a path segment, with "/R" as the final segment.
-                customerDetails = "https://esb-sit.example/PELLARO_HealthCore/Service1.svc/Digital_CustomerDetail/" + EscapeUrlPart(customerDetailsReq.memberCode) + "/R";
+                customerDetails = ConfigurationManager.AppSettings["esb-sit"] + "/PELLARO_HealthCore/Service1.svc/Digital_CustomerDetail/" + EscapeUrlPart(customerDetailsReq.memberCode) + "/R";
                 ht.Clear();
                 ht.Add("@RequestUri", "https://esb-sit.example/MelvoLin/Service1.svc/CustomerDetails");
                 ht.Add("@RequestMessage", RequestMessage);
@@ -202,7 +203,7 @@ namespace MelvoLin
             CommnRes res = new CommnRes();
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
-            string getEntity = "https://esb-sit.example/Claim_History/Service1.svc/ClaimHistory";
+            string getEntity = ConfigurationManager.AppSettings["esb-sit"] + "/Claim_History/Service1.svc/ClaimHistory";
             JavaScriptSerializer js = new JavaScriptSerializer();
             ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
@@ -269,7 +270,7 @@ namespace MelvoLin
             CommnRes res = new CommnRes();
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_CBC_KEY";
-            string SwitchApiName = "https://apim-uat.example/ClaimsApi/MB_BeneficiarySearch";
+            string SwitchApiName = ConfigurationManager.AppSettings["apim-uat"] + "/ClaimsApi/MB_BeneficiarySearch";
             JavaScriptSerializer js = new JavaScriptSerializer();
             ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
@@ -307,7 +308,7 @@ namespace MelvoLin
             CommnRes res = new CommnRes();
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_CBC_KEY";
-            string SwitchApiName = "https://apim-uat.example/ClaimsApi/BillEntryandClaimSubmission";
+            string SwitchApiName = ConfigurationManager.AppSettings["apim-uat"] + "/ClaimsApi/BillEntryandClaimSubmission";
             JavaScriptSerializer js = new JavaScriptSerializer();
             ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
@@ -343,7 +344,7 @@ namespace MelvoLin
             CommnRes res = new CommnRes();
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_CBC_KEY";
-            string SwitchApiName = "https://apim-uat.example/ClaimsApi/MB_EnhancementDischarge";
+            string SwitchApiName = ConfigurationManager.AppSettings["apim-uat"] + "/ClaimsApi/MB_EnhancementDischarge";
             JavaScriptSerializer js = new JavaScriptSerializer();
             ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
@@ -379,7 +380,7 @@ namespace MelvoLin
             CommnRes res = new CommnRes();
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_CBC_KEY";
-            string SwitchApiName = "https://apim-uat.example/ClaimsApi/BillEntryandDischarge";
+            string SwitchApiName = ConfigurationManager.AppSettings["apim-uat"] + "/ClaimsApi/BillEntryandDischarge";
             JavaScriptSerializer js = new JavaScriptSerializer();
             ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
@@ -415,7 +416,7 @@ namespace MelvoLin
             CommnRes res = new CommnRes();
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_CBC_KEY";
-            string SwitchApiName = "https://apim-uat.example/ClaimsApi/SettlementAndCancellation";
+            string SwitchApiName = ConfigurationManager.AppSettings["apim-uat"] + "/ClaimsApi/SettlementAndCancellation";
             JavaScriptSerializer js = new JavaScriptSerializer();
             ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
@@ -451,9 +452,9 @@ namespace MelvoLin
             string Response = string.Empty;
             string RequestBody = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
-            string claimSubmit = "https://claims-partner-dev.example/poc-enhancement/api/e/claim/claimSubmit";
-            string claimSubmit1 = "https://claims-partner-dev2.example/poc-enhancement/api/e/claim/claimSubmit";
-            string OmniDocs = "https://doc-utility-uat.example/OmniDocsSrchDwldAPI/Service.svc/OmniDocsSearchAPI";
+            string claimSubmit = ConfigurationManager.AppSettings["claims-partner-dev"] + "/poc-enhancement/api/e/claim/claimSubmit";
+            string claimSubmit1 = ConfigurationManager.AppSettings["claims-partner-dev2"] + "/poc-enhancement/api/e/claim/claimSubmit";
+            string OmniDocs = ConfigurationManager.AppSettings["doc-utility-uat"] + "/OmniDocsSrchDwldAPI/Service.svc/OmniDocsSearchAPI";
             JavaScriptSerializer js = new JavaScriptSerializer();
             Searchdoc searchdoc = new Searchdoc();
 
@@ -643,7 +644,7 @@ namespace MelvoLin
         {
             string adjRequest = string.Empty; string responseResult = string.Empty; string responsedata = string.Empty; string RequestBody = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
-            string adjAPI = "https://esb-sit.example/ClaimAutoAdjudication1/Service1.svc/AutoAdjudication";
+            string adjAPI = ConfigurationManager.AppSettings["esb-sit"] + "/ClaimAutoAdjudication1/Service1.svc/AutoAdjudication";
 
             JavaScriptSerializer js = new JavaScriptSerializer();
             AutoAdjudicationReq autoAdjudication = new AutoAdjudicationReq();
@@ -803,7 +804,7 @@ namespace MelvoLin
             string Response = string.Empty;
             string RequestBody = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
-            string ReverseFeedbackURL = "https://claims-partner.example/insurer/api/e/claim/cashlessresponse";
+            string ReverseFeedbackURL = ConfigurationManager.AppSettings["claims-partner"] + "/insurer/api/e/claim/cashlessresponse";
             string ReverseFeedbackStatus = string.Empty;
             JavaScriptSerializer js = new JavaScriptSerializer();
 
@@ -888,11 +889,11 @@ namespace MelvoLin
 
                 if (!string.IsNullOrEmpty(getEntityReq.PolicyNumber))
                 {
-                    getEntity = "https://policy-sit.example/BaNCSServicesHL/api/UnderwritingServices/HealthMember/13.0/getEntity?policyNumber=" + EscapeUrlPart(getEntityReq.PolicyNumber);
+                    getEntity = ConfigurationManager.AppSettings["policy-sit"] + "/BaNCSServicesHL/api/UnderwritingServices/HealthMember/13.0/getEntity?policyNumber=" + EscapeUrlPart(getEntityReq.PolicyNumber);
                 }
                 else
                 {
-                    getEntity = "https://policy-sit.example/BaNCSServicesHL/api/UnderwritingServices/HealthMember/13.0/getEntity?proposalNumber=" + EscapeUrlPart(getEntityReq.ProposalNumber);
+                    getEntity = ConfigurationManager.AppSettings["policy-sit"] + "/BaNCSServicesHL/api/UnderwritingServices/HealthMember/13.0/getEntity?proposalNumber=" + EscapeUrlPart(getEntityReq.ProposalNumber);
                 }
                 ht.Clear();
                 ht.Add("@RequestUri", "https://esb-sit.example/MelvoLin/Service1.svc/Getentity");
@@ -961,7 +962,7 @@ namespace MelvoLin
                 customerDetailsReq = new JavaScriptSerializer().Deserialize<CustomerDetailsReq>(ResMessage);
                 // This differs from CustomerDetailsRequest only in the upstream host. It has the
                 // same swapped use of ResMessage and RequestBody.
-                customerDetails = "https://apim-uat.example/HealthCore/MIG/Digital_CustomerDetail/" + EscapeUrlPart(customerDetailsReq.memberCode) + "/R";
+                customerDetails = ConfigurationManager.AppSettings["apim-uat"] + "/HealthCore/MIG/Digital_CustomerDetail/" + EscapeUrlPart(customerDetailsReq.memberCode) + "/R";
                 ht.Clear();
                 ht.Add("@RequestUri", "https://esb-sit.example/MelvoLin/Service1.svc/CustomerDetails");
                 ht.Add("@RequestMessage", RequestMessage);
@@ -1018,7 +1019,7 @@ namespace MelvoLin
             CommnRes res = new CommnRes();
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
-            string getEntity = "https://esb-sit.example/Claim_History/Service1.svc/ClaimHistory";
+            string getEntity = ConfigurationManager.AppSettings["esb-sit"] + "/Claim_History/Service1.svc/ClaimHistory";
             JavaScriptSerializer js = new JavaScriptSerializer();
             ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
@@ -1084,7 +1085,7 @@ namespace MelvoLin
             string skey = "YOUR_PAYLOAD_KEY";
             // This is the same computation as AutoAdjudication. Only the target URL differs, and
             // it logs under the same service URI.
-            string adjAPI = "https://apim-uat.example/ClaimsApi/AutoAdjudication";
+            string adjAPI = ConfigurationManager.AppSettings["apim-uat"] + "/ClaimsApi/AutoAdjudication";
 
             JavaScriptSerializer js = new JavaScriptSerializer();
             AutoAdjudicationReq autoAdjudication = new AutoAdjudicationReq();
