@@ -26,6 +26,7 @@ def parse(text):
 
 
 class Upstream(BaseHTTPRequestHandler):
+    # Keep-alive connections, each answer sent in one write.
     protocol_version = "HTTP/1.1"
     wbufsize = -1
 
