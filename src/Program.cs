@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Threading;
 
@@ -20,6 +21,8 @@ namespace MelvoLin
         public static WebServiceHost Start()
         {
             WebServiceHost host = new WebServiceHost(typeof(Service1), new Uri(ConfigurationManager.AppSettings["BaseAddress"]));
+            // A new Service1 for each call, as .NET's host gives on this sessionless binding.
+            host.Description.Behaviors.Find<ServiceBehaviorAttribute>().InstanceContextMode = InstanceContextMode.PerCall;
             host.Open();
             return host;
         }

@@ -26,7 +26,7 @@ namespace MelvoLin.Tests
         public const string CbcKey = "YOUR_CBC_KEY";
 
         readonly Process upstream;
-        readonly WebServiceHost host;
+        WebServiceHost host;
         readonly string requestLog = Path.Combine(Path.GetTempPath(), "melvolin-upstream-" + Guid.NewGuid() + ".log");
 
         public ServiceFixture()
@@ -58,6 +58,30 @@ namespace MelvoLin.Tests
             host.Close();
             upstream.Kill();
             System.IO.File.Delete(requestLog);
+        }
+
+        /// <summary>
+        /// Runs the action against the service started as its own process, as the README starts it,
+        /// in place of the in-process host.
+        /// </summary>
+        public void WithStartedProgram(Action action)
+        {
+            host.Close();
+            Process program = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MelvoLin.exe") + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            try
+            {
+                program.StandardOutput.ReadLine();
+                action();
+            }
+            finally
+            {
+                if (!program.HasExited)
+                {
+                    program.Kill();
+                }
+                program.WaitForExit();
+                host = Program.Start();
+            }
         }
 
         /// <summary>

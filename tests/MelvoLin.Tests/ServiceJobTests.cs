@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Configuration;
 using System.Linq;
+using System.Net;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -190,15 +192,33 @@ namespace MelvoLin.Tests
         }
 
         [Fact]
-        public void BadPayload_ComesBackAsTheEncryptedErrorAndWritesNoLogRow()
+        public void BadPayload_ComesBackAsTheEncryptedErrorAndLeavesTheEarlierRowsAlone()
         {
             int lastId = service.LastLogId();
+            service.PostEncrypted("Getentity", "{\"PolicyNumber\":\"P1\"}");
+            var rows = service.LogRowsAfter(lastId);
             string expected = Record.Exception(() => Convert.FromBase64String("not base64!")).Message;
 
             string reply = (string)JObject.Parse(service.Post("Getentity", "{\"EncryptedPayload\":\"not base64!\"}"))["EncryptedResponsePayload"];
+            service.Post("ClaimSubmit", ServiceFixture.ToJson(ServiceFixture.NewClaim("11120057", "CLAIMS-ID", "Vitraya Flag=N")));
 
             Assert.Equal(expected, encrypt_decrypt.Decrypt(reply, ServiceFixture.PayloadKey));
-            Assert.Empty(service.LogRowsAfter(lastId));
+            Assert.Equal(rows, service.LogRowsAfter(lastId));
+        }
+
+        [Fact]
+        public void Start_ServesOnAfterAPostWithAFormContentType()
+        {
+            service.WithStartedProgram(() =>
+            {
+                using (WebClient web = new WebClient())
+                {
+                    web.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                    web.UploadString(ConfigurationManager.AppSettings["BaseAddress"] + "/Getentity", "");
+                }
+
+                Assert.Equal("P1", (string)JObject.Parse(service.PostEncrypted("Getentity", "{\"PolicyNumber\":\"P1\"}"))["policyNumber"]);
+            });
         }
 
         [Fact]
