@@ -87,11 +87,11 @@ namespace MelvoLin.Tests
         /// <summary>
         /// Posts a JSON body to a route of the service and returns the raw reply.
         /// </summary>
-        public string Post(string route, string body, bool direct = false)
+        public string Post(string route, string body, bool direct = false, string contentType = "application/json")
         {
             using (WebClient web = new WebClient())
             {
-                web.Headers[HttpRequestHeader.ContentType] = "application/json";
+                web.Headers[HttpRequestHeader.ContentType] = contentType;
                 if (direct)
                 {
                     web.Headers["Direct"] = "Y";

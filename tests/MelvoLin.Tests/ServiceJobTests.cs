@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using System.Configuration;
 using System.Linq;
-using System.Net;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -211,12 +209,7 @@ namespace MelvoLin.Tests
         {
             service.WithStartedProgram(() =>
             {
-                using (WebClient web = new WebClient())
-                {
-                    web.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-                    web.UploadString(ConfigurationManager.AppSettings["BaseAddress"] + "/Getentity", "");
-                }
-
+                service.Post("Getentity", "", contentType: "application/x-www-form-urlencoded");
                 Assert.Equal("P1", (string)JObject.Parse(service.PostEncrypted("Getentity", "{\"PolicyNumber\":\"P1\"}"))["policyNumber"]);
             });
         }
