@@ -144,8 +144,8 @@ namespace MelvoLin
         }
 
         /// <summary>
-        /// Submits a plain-text body with fixed client headers and a fixed proxy, using the same
-        /// result contract.
+        /// Submits a plain-text body with fixed client headers, and the auth token and proxy from
+        /// the settings, using the same result contract.
         /// </summary>
         public bool CallSubmitAPI(string url, string requestXML, ref string responseXML)
         {
@@ -154,7 +154,7 @@ namespace MelvoLin
             {
                 var httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
                 httpWebRequest.Method = "POST";
-                httpWebRequest.Headers.Add("X-Auth-Token", "<AUTH_TOKEN>");
+                httpWebRequest.Headers.Add("X-Auth-Token", System.Configuration.ConfigurationManager.AppSettings["SubmitAuthToken"]);
                 httpWebRequest.Headers.Add("X-Client-Platform", "ALNOREX");
                 httpWebRequest.Headers.Add("X-App-Version", "1.2");
                 httpWebRequest.ProtocolVersion = HttpVersion.Version11;
@@ -213,8 +213,8 @@ namespace MelvoLin
         }
 
         /// <summary>
-        /// Sends a JSON search POST that authenticates with custom header credentials, using the
-        /// same result contract.
+        /// Sends a JSON search POST that authenticates with header credentials from the settings,
+        /// using the same result contract.
         /// </summary>
         public bool CallSearchRequestAPI(string url, string requestXML, ref string responseXML)
         {
@@ -223,8 +223,8 @@ namespace MelvoLin
             {
                 var httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
                 httpWebRequest.Method = "POST";
-                httpWebRequest.Headers.Add("Username", "ALNOREX_Prilatix");
-                httpWebRequest.Headers.Add("Password", "<PASSWORD>");
+                httpWebRequest.Headers.Add("Username", System.Configuration.ConfigurationManager.AppSettings["SearchUsername"]);
+                httpWebRequest.Headers.Add("Password", System.Configuration.ConfigurationManager.AppSettings["SearchPassword"]);
                 httpWebRequest.ProtocolVersion = HttpVersion.Version11;
                 httpWebRequest.ContentType = "application/json";
                 var newrequestXML = requestXML;
@@ -297,6 +297,7 @@ namespace MelvoLin
                 // The body is decoded as UTF-8 whatever charset the response declares.
                 var reader = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);
                 var result = reader.ReadToEnd();
+                response.Close();
                 responseXML = result;
                 return true; ;
             }

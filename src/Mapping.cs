@@ -68,12 +68,12 @@ namespace MelvoLin
                     Sub_Plan_Code = property.value;
                 }
                 // The name has two spaces, and matching is exact, so it must stay that way.
-                // int.Parse throws on an empty or non-numeric value, or on a decimal value such as
-                // "500000.00".
+                // A decimal value such as "500000.00" is kept in whole units; an empty or
+                // non-numeric value throws.
                 if (property.name == "Sum  Insured")
                 {
-                    insuredDetail.sumInsured = int.Parse(property.value);
-                    policyDetail.sumInsured = int.Parse(property.value);
+                    insuredDetail.sumInsured = (int)decimal.Parse(property.value, System.Globalization.CultureInfo.InvariantCulture);
+                    policyDetail.sumInsured = (int)decimal.Parse(property.value, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 if (property.name == "Patient Name")
                 {
@@ -263,17 +263,16 @@ namespace MelvoLin
                 claimData.policyZone = claimDetail.zone;
                 claimData.dateOfDiagnosis = claimDetail.date_of_admission;
                 // These lines replace any admission and discharge dates taken from the properties.
-                // Each value is date plus space plus time, so missing parts leave stray spaces,
-                // such as " " when both are empty.
-                claimData.dischargeDate = claimDetail.date_of_discharge + " " + DischargeTime;
-                claimData.admissionDate = claimDetail.date_of_admission + " " + AdmitTime;
+                // Each value is date plus space plus time, trimmed, so it is empty when both are.
+                claimData.dischargeDate = (claimDetail.date_of_discharge + " " + DischargeTime).Trim();
+                claimData.admissionDate = (claimDetail.date_of_admission + " " + AdmitTime).Trim();
  				if (claimDetail.date_of_admission == "" || claimDetail.date_of_admission == null)
                 {
-                    claimData.admissionDate = ProbableDOA + " " + AdmitTime;
+                    claimData.admissionDate = (ProbableDOA + " " + AdmitTime).Trim();
                 }
                 if (claimDetail.date_of_discharge == "" || claimDetail.date_of_discharge == null)
                 {
-                    claimData.dischargeDate = ProbableDOD + " " + DischargeTime;
+                    claimData.dischargeDate = (ProbableDOD + " " + DischargeTime).Trim();
                 }
 
                  // float.Parse uses the current culture, and it throws on an empty or null amount.
@@ -403,16 +402,16 @@ namespace MelvoLin
                         }
                     }
                 }
-                // Each query is appended with a leading comma. For example, queries "A" and "B"
-                // from an empty start give ",A,B". With several detail rows, the remarks repeat
-                // for each row.
+                // The queries are joined with commas. For example, queries "A" and "B" give "A,B".
+                // Each detail row builds the remarks again from the same queries.
                 if (eventTrigger_Claim.event_type.ToUpper() == "CLAIMS-QD" || eventTrigger_Claim.event_type.ToUpper() == "CLAIMS-QT"  || eventTrigger_Claim.event_type.ToUpper() == "CLAIMS-QI")
                 {
+                    rfq.remarks = null;
                     foreach (var ClaimQueryDocumentEntity in eventTrigger_Claim.claims.claimQueryDocuments)
                     {
                         string queryRemarks = string.Empty;
                         queryRemarks = ClaimQueryDocumentEntity.queryDetails;
-                        rfq.remarks = rfq.remarks + "," + queryRemarks;
+                        rfq.remarks = string.IsNullOrEmpty(rfq.remarks) ? queryRemarks : rfq.remarks + "," + queryRemarks;
                     }
                 }
                 // The approved amount is sent only for these event types. For all others it stays

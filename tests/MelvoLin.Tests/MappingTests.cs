@@ -75,7 +75,7 @@ namespace MelvoLin.Tests
 
         [Theory]
         [InlineData("CLAIMS-HD", "Not covered", null)]
-        [InlineData("claims-qd", ",Bills,Reports", null)]
+        [InlineData("claims-qd", "Bills,Reports", null)]
         [InlineData("CLAIMS-IA", null, "900")]
         public void ReverseMap_SetsRemarksAndApprovedAmountByEventType(string eventType, string expectedRemarks, string expectedAmount)
         {

@@ -62,10 +62,12 @@ namespace MelvoLin.Tests
 
         /// <summary>
         /// Runs the action against the service started as its own process, as the README starts it,
-        /// in place of the in-process host.
+        /// in place of the in-process host, with its config changed by changeConfig for the run.
         /// </summary>
-        public void WithStartedProgram(Action action)
+        public void WithStartedProgram(Action action, Func<string, string> changeConfig = null)
         {
+            string configPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MelvoLin.exe.config"), config = System.IO.File.ReadAllText(configPath);
+            System.IO.File.WriteAllText(configPath, changeConfig == null ? config : changeConfig(config));
             host.Close();
             Process program = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MelvoLin.exe") + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
             try
@@ -80,6 +82,7 @@ namespace MelvoLin.Tests
                     program.Kill();
                 }
                 program.WaitForExit();
+                System.IO.File.WriteAllText(configPath, config);
                 host = Program.Start();
             }
         }

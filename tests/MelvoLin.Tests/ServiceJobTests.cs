@@ -136,7 +136,7 @@ namespace MelvoLin.Tests
         [Fact]
         public void ClaimSubmit_SearchesTheDocumentsAndSubmitsTheEncryptedClaim()
         {
-            EventTrigger_Claim claim = ServiceFixture.NewClaim("11120057", "CLAIMS-ID", "Vitraya Flag=Y", "Claim Mode=HP");
+            EventTrigger_Claim claim = ServiceFixture.NewClaim("11120057", "CLAIMS-ID", "Vitraya Flag=Y", "Claim Mode=HP", "Sum  Insured=500000.00");
             claim.claims.claimMode = "HP";
             int requests = service.RequestCount(), lastId = service.LastLogId();
 
@@ -147,14 +147,22 @@ namespace MelvoLin.Tests
             JToken search = JObject.Parse((string)sent[0]["body"])["SearchRequest"][0]["DataClassParam"];
             Assert.Equal(new[] { "CL1", "MB9" }, search.Select(p => (string)p["Value"]));
             Assert.Equal("/claims-partner-dev/poc-enhancement/api/e/claim/claimSubmit", (string)sent[1]["path"]);
-            Assert.Equal("<AUTH_TOKEN>", (string)sent[1]["X-Auth-Token"]);
+            Assert.Equal(new[] { "ALNOREX_Prilatix", "<AUTH_TOKEN>" }, new[] { (string)sent[0]["Username"], (string)sent[1]["X-Auth-Token"] });
             string plainClaim = encrypt_decrypt.Decrypt((string)JObject.Parse((string)sent[1]["body"])["EncryptedPayload"], ServiceFixture.PayloadKey);
             JObject submitted = JObject.Parse(plainClaim);
             Assert.Equal("Initial Approval", (string)submitted["claimStatus"]);
+            Assert.Equal(500000, (int)submitted["policyDetails"]["sumInsured"]);
             Assert.Equal("2", (string)submitted["claimData"]["noOfDocuments"]);
             Assert.Equal(new[] { "CL1.pdf", "MB9.pdf" }, submitted["claimData"]["documents"].Select(d => (string)d["documentName"]));
             Assert.Equal("claims-partner-dev", (string)JObject.Parse(answer)["host"]);
             Assert.Equal(new[] { plainClaim, answer }, service.LogRowsAfter(lastId).Single().Skip(1));
+
+            // The credentials come from the settings: a changed setting is what is sent.
+            requests = service.RequestCount();
+            service.WithStartedProgram(() => service.Post("ClaimSubmit", ServiceFixture.ToJson(claim), direct: true),
+                config => config.Replace("&lt;AUTH_TOKEN&gt;", "rotated-token").Replace("ALNOREX_Prilatix", "rotated-user"));
+            sent = service.RequestsAfter(requests);
+            Assert.Equal(new[] { "rotated-user", "rotated-token" }, new[] { (string)sent[0]["Username"], (string)sent[1]["X-Auth-Token"] });
         }
 
         [Fact]
