@@ -26,7 +26,7 @@ namespace MelvoLin
             // example, "1212000045" gives "1212". A number shorter than four characters gives a
             // shorter string, which matches no branch below.
             string source_system = new string(eventTrigger_Claim.application_number.ToString().Take(4).ToArray());
-            string preStatus, prestatus, prestatus2;
+            string firstStatus, previousStatus, prestatus2;
 
             foreach (var property in eventTrigger_Claim.claims.claimProperties)
             {
@@ -185,26 +185,25 @@ namespace MelvoLin
                 }
 
             }
-            preStatus = string.Empty;
-            prestatus = string.Empty;
+            firstStatus = string.Empty;
+            previousStatus = string.Empty;
             prestatus2 = string.Empty;
             // The follow-ups are read in order. The first non-empty status code goes into
-            // preStatus. The entry right after it goes into prestatus and is looked up as the
-            // previous status. For example, with codes "ID", "PI", "IB", preStatus is "ID" and
-            // prestatus is "PI".
+            // firstStatus. The entry right after it goes into previousStatus and is looked up. For
+            // example, with codes "ID", "PI", "IB", firstStatus is "ID" and previousStatus is "PI".
             foreach (var followUp in eventTrigger_Claim.claims.claimFollowUp)
             {
 
-                if (string.IsNullOrEmpty(prestatus) && !string.IsNullOrEmpty(preStatus))
+                if (string.IsNullOrEmpty(previousStatus) && !string.IsNullOrEmpty(firstStatus))
                 {
-                    prestatus = followUp.follow_up_status_code;
-                    claimData.previousStatus = CodeLookup.GetReferenceValue("Claim Status", prestatus, "bancs_code_To_filter_desc");
+                    previousStatus = followUp.follow_up_status_code;
+                    claimData.previousStatus = CodeLookup.GetReferenceValue("Claim Status", previousStatus, "bancs_code_To_filter_desc");
 
                 }
 
-                if (string.IsNullOrEmpty(preStatus))
+                if (string.IsNullOrEmpty(firstStatus))
                 {
-                    preStatus = followUp.follow_up_status_code;
+                    firstStatus = followUp.follow_up_status_code;
                 }
             }
             // With three or more follow-ups, this block overrides the previous status set in the
@@ -212,43 +211,43 @@ namespace MelvoLin
             // is ordered.
             if (eventTrigger_Claim.claims.claimFollowUp.Count >= 3)
             {
-                string prestatus3 = eventTrigger_Claim.claims.claimFollowUp[1].event_code;
-                string prestatus4 = eventTrigger_Claim.claims.claimFollowUp[2].event_code;
+                string secondEvent = eventTrigger_Claim.claims.claimFollowUp[1].event_code;
+                string thirdEvent = eventTrigger_Claim.claims.claimFollowUp[2].event_code;
                 // A single space means no fourth entry, so the "QG" match at index 3 fails when
                 // there are only three follow-ups.
-                string prestatus5 = " ";
+                string fourthEvent = " ";
                 if (eventTrigger_Claim.claims.claimFollowUp.Count > 3)
                 {
-                    prestatus5 = eventTrigger_Claim.claims.claimFollowUp[3].event_code;
+                    fourthEvent = eventTrigger_Claim.claims.claimFollowUp[3].event_code;
                 }
                 // Only these claim modes apply the PI/IB/QG sequence rules. This relies on
                 // ClaimMode having been set from the "Claim Mode" property above.
                 if (ClaimMode == "HP" || ClaimMode == "NHCX")//hospital source system
                 {
-                    if (prestatus3 == "PI" && prestatus4 == "IB" && prestatus5 == "QG")
+                    if (secondEvent == "PI" && thirdEvent == "IB" && fourthEvent == "QG")
                     {
-                        claimData.previousStatus = CodeLookup.GetReferenceValue("Claim Status", prestatus5, "bancs_code_To_filter_desc");
+                        claimData.previousStatus = CodeLookup.GetReferenceValue("Claim Status", fourthEvent, "bancs_code_To_filter_desc");
                     }
-                    else if (prestatus3 == "PI" && prestatus4 == "QG")
+                    else if (secondEvent == "PI" && thirdEvent == "QG")
                     {
                         claimData.previousStatus = CodeLookup.GetReferenceValue("Claim Status", "QG", "bancs_code_To_filter_desc");
                     }
-                    else if (preStatus == "ID")
+                    else if (firstStatus == "ID")
                     {
                         claimData.previousStatus = null;
                     }
                     else
                     {
-                        claimData.previousStatus = CodeLookup.GetReferenceValue("Claim Status", prestatus, "bancs_code_To_filter_desc");
+                        claimData.previousStatus = CodeLookup.GetReferenceValue("Claim Status", previousStatus, "bancs_code_To_filter_desc");
                     }
 
                 }
                 else
                 {
-                    claimData.previousStatus = CodeLookup.GetReferenceValue("Claim Status", prestatus, "bancs_code_To_filter_desc");
+                    claimData.previousStatus = CodeLookup.GetReferenceValue("Claim Status", previousStatus, "bancs_code_To_filter_desc");
                 }
             }
-            else if (preStatus == "ID")
+            else if (firstStatus == "ID")
             {
                 claimData.previousStatus = null;
             }

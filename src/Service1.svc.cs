@@ -101,7 +101,7 @@ namespace MelvoLin
             // The second log row records the encrypted reply wrapped in its JSON envelope. The
             // first row records the bare encrypted text, and the third records the plain reply or
             // the exception message.
-            string foo = new JavaScriptSerializer().Serialize(res);
+            string responseEnvelope = new JavaScriptSerializer().Serialize(res);
             ht.Clear();
             ht.Add("@Id", Id);
             ht.Add("@ResMessage", ResMessage.ToString());
@@ -109,7 +109,7 @@ namespace MelvoLin
 
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", foo.ToString());
+            ht.Add("@ResMessage", responseEnvelope.ToString());
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
@@ -140,11 +140,8 @@ namespace MelvoLin
             try
             {
                 RequestMessage = new JavaScriptSerializer().Serialize(Req1);
-                // In this method ResMessage holds the decrypted request and RequestBody holds the
-                // encrypted reply, the reverse of the other methods. The log rows below follow
-                // that swap.
-                ResMessage = encrypt_decrypt.Decrypt(Req1.EncryptedPayload, skey);
-                customerDetailsReq = new JavaScriptSerializer().Deserialize<CustomerDetailsReq>(ResMessage);
+                RequestBody = encrypt_decrypt.Decrypt(Req1.EncryptedPayload, skey);
+                customerDetailsReq = new JavaScriptSerializer().Deserialize<CustomerDetailsReq>(RequestBody);
                 // The member code is escaped into a path segment, with "/R" as the final segment.
                 customerDetails = ConfigurationManager.AppSettings["esb-sit"] + "/PELLARO_HealthCore/Service1.svc/Digital_CustomerDetail/" + EscapeUrlPart(customerDetailsReq.memberCode) + "/R";
                 ht.Clear();
@@ -159,27 +156,27 @@ namespace MelvoLin
 
                 ht.Clear();
                 ht.Add("@RequestUri", "https://esb-sit.example/MelvoLin/Service1.svc/CustomerDetails");
-                ht.Add("@RequestMessage", ResMessage);
+                ht.Add("@RequestMessage", RequestBody);
                 Id3 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
                 api.CallAPI(customerDetails, ref Response_Data);
-                RequestBody = encrypt_decrypt.Encrypt(Response_Data, skey);
+                ResMessage = encrypt_decrypt.Encrypt(Response_Data, skey);
             }
             catch (Exception ex)
             {
                 Response_Data = ex.Message;
-                RequestBody = encrypt_decrypt.Encrypt(Response_Data, skey);
+                ResMessage = encrypt_decrypt.Encrypt(Response_Data, skey);
             }
-            res.EncryptedResponsePayload = RequestBody;
+            res.EncryptedResponsePayload = ResMessage;
 
-            string foo = new JavaScriptSerializer().Serialize(res);
+            string responseEnvelope = new JavaScriptSerializer().Serialize(res);
             ht.Clear();
             ht.Add("@Id", Id);
-            ht.Add("@ResMessage", RequestBody.ToString());
+            ht.Add("@ResMessage", ResMessage.ToString());
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", foo.ToString());
+            ht.Add("@ResMessage", responseEnvelope.ToString());
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
@@ -203,7 +200,7 @@ namespace MelvoLin
             CommnRes res = new CommnRes();
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
-            string getEntity = ConfigurationManager.AppSettings["esb-sit"] + "/Claim_History/Service1.svc/ClaimHistory";
+            string claimHistory = ConfigurationManager.AppSettings["esb-sit"] + "/Claim_History/Service1.svc/ClaimHistory";
             JavaScriptSerializer js = new JavaScriptSerializer();
             ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
@@ -220,7 +217,7 @@ namespace MelvoLin
                 Id = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
                 ht.Clear();
-                ht.Add("@RequestUri", getEntity.ToString());
+                ht.Add("@RequestUri", claimHistory.ToString());
                 ht.Add("@RequestMessage", RequestBody);
                 Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
@@ -230,7 +227,7 @@ namespace MelvoLin
                 Id3 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
                 // The decrypted body is posted as is. The ClaimHistoryReq parse above only checks
                 // that the body deserializes; a failure there skips the call.
-                api.CallPostAPI(getEntity, RequestBody, ref Response_Data);
+                api.CallPostAPI(claimHistory, RequestBody, ref Response_Data);
                 ResMessage = encrypt_decrypt.Encrypt(Response_Data, skey);
             }
             catch (Exception ex)
@@ -240,7 +237,7 @@ namespace MelvoLin
             }
             res.EncryptedResponsePayload = ResMessage;
             
-            string foo = new JavaScriptSerializer().Serialize(res);
+            string responseEnvelope = new JavaScriptSerializer().Serialize(res);
             ht.Clear();
             ht.Add("@Id", Id);
             ht.Add("@ResMessage", ResMessage.ToString());
@@ -248,7 +245,7 @@ namespace MelvoLin
 
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", foo.ToString());
+            ht.Add("@ResMessage", responseEnvelope.ToString());
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
@@ -463,30 +460,30 @@ namespace MelvoLin
             encrypt_decrypt ss = new encrypt_decrypt();
             string searchres = string.Empty;
             SearchRes result = new SearchRes();
-            string jsonResult = string.Empty;
-            string genectionFlag = string.Empty;
+            string claimMode = string.Empty;
+            string vitrayaFlag = string.Empty;
             GetclaimRes GetClaimResResult = new GetclaimRes();
             string Policyno = string.Empty;
             string mediBuddyRef=string.Empty;
             Mapping mapping=new Mapping();
-            ClaimSubmitReq functionresult= new ClaimSubmitReq();
+            ClaimSubmitReq claimSubmitReq= new ClaimSubmitReq();
 
             try
             {
-                functionresult= mapping.Map(Req1,ref jsonResult,ref genectionFlag);
+                claimSubmitReq= mapping.Map(Req1,ref claimMode,ref vitrayaFlag);
                 Policyno = Req1.claims.policy_no.ToString();
 
                 // Nothing is searched, logged or submitted unless Map sets the flag to "Y",
                 // compared case-insensitively. Otherwise the fixed text below is returned.
-                if (genectionFlag.ToUpper() == "Y")
+                if (vitrayaFlag.ToUpper() == "Y")
                 {
                     var OmniDocsRequest = "{ \"Metadata\": { \"Sender\": { \"LogicalID\": \"BaNCS\", \"TaskID\": \"Quote\", \"ReferenceID\": \"ABCDEFGHIJ\", \"CreationDateTime\": \"14/02/2024 17:59:19\", \"TODID\": \"365831033414022024\" } }, \"SearchRequest\": [ { \"CategoryID\": \"1009\", \"DocumentID\": \"\", \"ReferenceID\": \"\", \"FileName\": \"\", \"Description\": \"\", \"DataClassParam\": [ { \"DocSearchParamId\": \"1\", \"Value\": \"ABCDEFGHIJ\" } ] } ], \"SourceSystemName\": \"BaNCS\", \"SearchOperator\": \"OR\" }";
                     var OmniDocsRequest1 = "{ \"Metadata\": { \"Sender\": { \"LogicalID\": \"BaNCS\", \"TaskID\": \"Quote\", \"ReferenceID\": \"ABCDEFGHIJ\", \"CreationDateTime\": \"14/02/2024 17:59:19\", \"TODID\": \"365831033414022024\" } }, \"SearchRequest\": [ { \"CategoryID\": \"1009\", \"DocumentID\": \"\", \"ReferenceID\": \"\", \"FileName\": \"\", \"Description\": \"\", \"DataClassParam\": [{ \"DocSearchParamId\": \"1\", \"Value\": \"ABCDEFGHIJ\" }, { \"DocSearchParamId\": \"28\", \"Value\": \"HIJKLMNO\" } ] } ], \"SourceSystemName\": \"BaNCS\", \"SearchOperator\": \"OR\" }";
                     // The placeholder text in the templates is replaced by plain string
                     // substitution. The claim number is inserted unescaped into the JSON. The
                     // Sender metadata, including its date, stays fixed as written.
-                    OmniDocsRequest = OmniDocsRequest.Replace("ABCDEFGHIJ", functionresult.claimData.claimNumber);
-                    Commnreq commnres = new Commnreq();
+                    OmniDocsRequest = OmniDocsRequest.Replace("ABCDEFGHIJ", claimSubmitReq.claimData.claimNumber);
+                    Commnreq commnreq = new Commnreq();
                     // Only CLAIMS-ID events in HP or NHCX mode search with the second template.
                     // That template also matches the medibuddy reference. Every other event
                     // searches on the claim number alone, with no delay.
@@ -499,7 +496,7 @@ namespace MelvoLin
                         if (mediBuddyRef != null && mediBuddyRef != "")
                         {
                             OmniDocsRequest1 = OmniDocsRequest1.Replace("HIJKLMNO", mediBuddyRef);
-                            OmniDocsRequest1 = OmniDocsRequest1.Replace("ABCDEFGHIJ", functionresult.claimData.claimNumber);
+                            OmniDocsRequest1 = OmniDocsRequest1.Replace("ABCDEFGHIJ", claimSubmitReq.claimData.claimNumber);
                         }
                         else
                         {
@@ -527,8 +524,8 @@ namespace MelvoLin
                         // Any documents set by mapping.Map are replaced by the search results.
                         // noOfDocuments always equals the number of search hits, and is "0" when
                         // the search finds nothing.
-                        functionresult.claimData.documents = new List<Document>();
-                        functionresult.claimData.noOfDocuments = numberOfSearchResponses.ToString();
+                        claimSubmitReq.claimData.documents = new List<Document>();
+                        claimSubmitReq.claimData.noOfDocuments = numberOfSearchResponses.ToString();
                         foreach (var property in result.SearchResponse)
                         {
                             Document document = new Document();
@@ -548,7 +545,7 @@ namespace MelvoLin
                             document.DocumentID = result.DocumentID;
                             document.DataClassParam = property.DataClassParam;
                             document.Error = property.Error;
-                            functionresult.claimData.documents.Add(document);
+                            claimSubmitReq.claimData.documents.Add(document);
                         }
                     }
                     else
@@ -557,8 +554,8 @@ namespace MelvoLin
                         result = new JavaScriptSerializer().Deserialize<SearchRes>(searchres);
                         int numberOfSearchResponses = result.SearchResponse.Count();
                         string jsonres = string.Empty;
-                        functionresult.claimData.documents = new List<Document>();
-                        functionresult.claimData.noOfDocuments = numberOfSearchResponses.ToString();
+                        claimSubmitReq.claimData.documents = new List<Document>();
+                        claimSubmitReq.claimData.noOfDocuments = numberOfSearchResponses.ToString();
                         foreach (var property in result.SearchResponse)
                         {
                             Document document = new Document();
@@ -575,13 +572,13 @@ namespace MelvoLin
                             document.DocumentID = result.DocumentID;
                             document.DataClassParam = property.DataClassParam;
                             document.Error = property.Error;
-                            functionresult.claimData.documents.Add(document);
+                            claimSubmitReq.claimData.documents.Add(document);
                         }
                     }
 
-                    RequestBody = new JavaScriptSerializer().Serialize(functionresult);
+                    RequestBody = new JavaScriptSerializer().Serialize(claimSubmitReq);
                     responseresult = encrypt_decrypt.Encrypt(RequestBody, skey);
-                    commnres.EncryptedPayload = responseresult;
+                    commnreq.EncryptedPayload = responseresult;
                     // The submit target is chosen by the first four characters of
                     // application_number. For example, "11120057" gives "1112", so it goes to the
                     // first URL. Any other prefix, or a value shorter than four characters, goes
@@ -595,7 +592,7 @@ namespace MelvoLin
                         Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
                         // What is posted is the Commnreq wrapper serialized to JSON, holding the
                         // encrypted claim. The log row keeps the plain JSON instead.
-                        responseresult = new JavaScriptSerializer().Serialize(commnres);
+                        responseresult = new JavaScriptSerializer().Serialize(commnreq);
                         api.CallSubmitAPI(claimSubmit, responseresult, ref Response);
                     }
                     else
@@ -604,7 +601,7 @@ namespace MelvoLin
                         ht.Add("@RequestUri", claimSubmit1.ToString());
                         ht.Add("@RequestMessage", RequestBody);
                         Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
-                        responseresult = new JavaScriptSerializer().Serialize(commnres);
+                        responseresult = new JavaScriptSerializer().Serialize(commnreq);
                         api.CallSubmitAPI(claimSubmit1, responseresult, ref Response);
                     }
                     
@@ -642,7 +639,7 @@ namespace MelvoLin
         /// </summary>
         public CommnRes AutoAdjudication(Commnreq Req1)
         {
-            string adjRequest = string.Empty; string responseResult = string.Empty; string responsedata = string.Empty; string RequestBody = string.Empty;
+            string adjRequest = string.Empty; string responseResult = string.Empty; string RequestBody = string.Empty; string ResMessage = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
             string adjAPI = ConfigurationManager.AppSettings["esb-sit"] + "/ClaimAutoAdjudication1/Service1.svc/AutoAdjudication";
 
@@ -657,16 +654,16 @@ namespace MelvoLin
 
             try
             {
-                responsedata = encrypt_decrypt.Decrypt(Req1.EncryptedPayload, skey);
+                RequestBody = encrypt_decrypt.Decrypt(Req1.EncryptedPayload, skey);
 
-                string cleanRequest = CleanJson(responsedata);
+                string cleanRequest = CleanJson(RequestBody);
                 string Is8L = "N";
                 string Is9L = "N";
                 string Is1851 = "N";
                 string Is19512 = "N";
                 // The totals are computed from this Newtonsoft object. The JSON posted onward is
                 // this object re-serialized with the added fields, not the decrypted text itself.
-                autoAdjudication = JsonConvert.DeserializeObject<AutoAdjudicationReq>(responsedata);
+                autoAdjudication = JsonConvert.DeserializeObject<AutoAdjudicationReq>(RequestBody);
 
                 try
                 {
@@ -743,7 +740,7 @@ namespace MelvoLin
                 cleanRequest.Replace("&", "");
                 // This serializes a string, so the log stores the decrypted JSON as a quoted,
                 // escaped JSON string rather than as an object.
-                string convertedJSONString = JsonConvert.SerializeObject(responsedata);
+                string convertedJSONString = JsonConvert.SerializeObject(RequestBody);
                 ht.Clear();
                 ht.Add("@RequestUri", "https://esb-sit.example/MelvoLin/Service1.svc/AutoAdjudication");
                 ht.Add("@RequestMessage", convertedJSONString);
@@ -751,20 +748,20 @@ namespace MelvoLin
 
                 ht.Clear();
                 ht.Add("@RequestUri", adjAPI.ToString());
-                ht.Add("@RequestMessage", responsedata);
+                ht.Add("@RequestMessage", RequestBody);
                 Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
                 api.CallPostAPI(adjAPI, adjRequest, ref responseResult);
-                RequestBody = encrypt_decrypt.Encrypt(responseResult, skey);
+                ResMessage = encrypt_decrypt.Encrypt(responseResult, skey);
             }
             catch (Exception ex)
             {
                 responseResult = ex.Message;
-                RequestBody = encrypt_decrypt.Encrypt(responseResult, skey);
+                ResMessage = encrypt_decrypt.Encrypt(responseResult, skey);
             }
-            res.EncryptedResponsePayload = RequestBody;
+            res.EncryptedResponsePayload = ResMessage;
             ht.Clear();
             ht.Add("@Id", Id);
-            ht.Add("@ResMessage", RequestBody.ToString());
+            ht.Add("@ResMessage", ResMessage.ToString());
             dal.execute_sprc("SP_UpdateLogs", ht);
             ht.Clear();
             ht.Add("@Id", Id2);
@@ -811,26 +808,26 @@ namespace MelvoLin
             string responseresult = "";
             APIRequest api = new APIRequest();
             encrypt_decrypt ss = new encrypt_decrypt();
-            Commnreq commnres = new Commnreq();
+            Commnreq commnreq = new Commnreq();
             Mapping mapping= new Mapping();
             try
             {
                 // reverseMap decides through ReverseFeedbackStatus whether anything is sent. Only
                 // "Y", in any case, leads to a log row and a post.
-                ReverseFeedbackRequest functionresult=mapping.reverseMap(Req1,ref ReverseFeedbackStatus);
+                ReverseFeedbackRequest feedbackRequest=mapping.reverseMap(Req1,ref ReverseFeedbackStatus);
 
                 if (ReverseFeedbackStatus.ToUpper() == "Y")
                 {
-                    RequestBody = new JavaScriptSerializer().Serialize(functionresult);
+                    RequestBody = new JavaScriptSerializer().Serialize(feedbackRequest);
                     responseresult = encrypt_decrypt.Encrypt(RequestBody, skey);
-                    commnres.EncryptedPayload = responseresult;
+                    commnreq.EncryptedPayload = responseresult;
                     ht.Clear();
                     ht.Add("@RequestUri", ReverseFeedbackURL.ToString());
                     ht.Add("@RequestMessage", RequestBody);
                     Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
                     // As in ClaimSubmit, the encrypted payload is posted inside a serialized
                     // Commnreq. The plain request body is what gets logged.
-                    responseresult = new JavaScriptSerializer().Serialize(commnres);
+                    responseresult = new JavaScriptSerializer().Serialize(commnreq);
 
                     api.CallSubmitAPI(ReverseFeedbackURL, responseresult, ref Response);
                 }
@@ -919,7 +916,7 @@ namespace MelvoLin
             }
             res.EncryptedResponsePayload = ResMessage;
 
-            string foo = new JavaScriptSerializer().Serialize(res);
+            string responseEnvelope = new JavaScriptSerializer().Serialize(res);
             ht.Clear();
             ht.Add("@Id", Id);
             ht.Add("@ResMessage", ResMessage.ToString());
@@ -927,7 +924,7 @@ namespace MelvoLin
 
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", foo.ToString());
+            ht.Add("@ResMessage", responseEnvelope.ToString());
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
@@ -958,10 +955,9 @@ namespace MelvoLin
             try
             {
                 RequestMessage = new JavaScriptSerializer().Serialize(Req1);
-                ResMessage = encrypt_decrypt.Decrypt(Req1.EncryptedPayload, skey);
-                customerDetailsReq = new JavaScriptSerializer().Deserialize<CustomerDetailsReq>(ResMessage);
-                // This differs from CustomerDetailsRequest only in the upstream host. It has the
-                // same swapped use of ResMessage and RequestBody.
+                RequestBody = encrypt_decrypt.Decrypt(Req1.EncryptedPayload, skey);
+                customerDetailsReq = new JavaScriptSerializer().Deserialize<CustomerDetailsReq>(RequestBody);
+                // This differs from CustomerDetailsRequest only in the upstream host.
                 customerDetails = ConfigurationManager.AppSettings["apim-uat"] + "/HealthCore/MIG/Digital_CustomerDetail/" + EscapeUrlPart(customerDetailsReq.memberCode) + "/R";
                 ht.Clear();
                 ht.Add("@RequestUri", "https://esb-sit.example/MelvoLin/Service1.svc/CustomerDetails");
@@ -975,27 +971,27 @@ namespace MelvoLin
 
                 ht.Clear();
                 ht.Add("@RequestUri", "https://esb-sit.example/MelvoLin/Service1.svc/CustomerDetails");
-                ht.Add("@RequestMessage", ResMessage);
+                ht.Add("@RequestMessage", RequestBody);
                 Id3 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
                 api.CallAPI(customerDetails, ref Response_Data);
-                RequestBody = encrypt_decrypt.Encrypt(Response_Data, skey);
+                ResMessage = encrypt_decrypt.Encrypt(Response_Data, skey);
             }
             catch (Exception ex)
             {
                 Response_Data = ex.Message;
-                RequestBody = encrypt_decrypt.Encrypt(Response_Data, skey);
+                ResMessage = encrypt_decrypt.Encrypt(Response_Data, skey);
             }
-            res.EncryptedResponsePayload = RequestBody;
+            res.EncryptedResponsePayload = ResMessage;
 
-            string foo = new JavaScriptSerializer().Serialize(res);
+            string responseEnvelope = new JavaScriptSerializer().Serialize(res);
             ht.Clear();
             ht.Add("@Id", Id);
-            ht.Add("@ResMessage", RequestBody.ToString());
+            ht.Add("@ResMessage", ResMessage.ToString());
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", foo.ToString());
+            ht.Add("@ResMessage", responseEnvelope.ToString());
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
@@ -1019,7 +1015,7 @@ namespace MelvoLin
             CommnRes res = new CommnRes();
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
-            string getEntity = ConfigurationManager.AppSettings["esb-sit"] + "/Claim_History/Service1.svc/ClaimHistory";
+            string claimHistory = ConfigurationManager.AppSettings["esb-sit"] + "/Claim_History/Service1.svc/ClaimHistory";
             JavaScriptSerializer js = new JavaScriptSerializer();
             ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
@@ -1036,7 +1032,7 @@ namespace MelvoLin
                 Id = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
                 ht.Clear();
-                ht.Add("@RequestUri", getEntity.ToString());
+                ht.Add("@RequestUri", claimHistory.ToString());
                 ht.Add("@RequestMessage", RequestBody);
                 Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
@@ -1044,7 +1040,7 @@ namespace MelvoLin
                 ht.Add("@RequestUri", "https://esb-sit.example/MelvoLin/Service1.svc/ClaimHistory");
                 ht.Add("@RequestMessage", RequestBody);
                 Id3 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
-                api.CallPostAPI(getEntity, RequestBody, ref Response_Data);
+                api.CallPostAPI(claimHistory, RequestBody, ref Response_Data);
                 ResMessage = encrypt_decrypt.Encrypt(Response_Data, skey);
             }
             catch (Exception ex)
@@ -1054,7 +1050,7 @@ namespace MelvoLin
             }
             res.EncryptedResponsePayload = ResMessage;
 
-            string foo = new JavaScriptSerializer().Serialize(res);
+            string responseEnvelope = new JavaScriptSerializer().Serialize(res);
             ht.Clear();
             ht.Add("@Id", Id);
             ht.Add("@ResMessage", ResMessage.ToString());
@@ -1062,7 +1058,7 @@ namespace MelvoLin
 
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", foo.ToString());
+            ht.Add("@ResMessage", responseEnvelope.ToString());
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
@@ -1081,7 +1077,7 @@ namespace MelvoLin
         /// </summary>
         public CommnRes AutoAdjudicationSIT(Commnreq Req1)
         {
-            string adjRequest = string.Empty; string responseResult = string.Empty; string responsedata = string.Empty; string RequestBody = string.Empty;
+            string adjRequest = string.Empty; string responseResult = string.Empty; string RequestBody = string.Empty; string ResMessage = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
             // This is the same computation as AutoAdjudication. Only the target URL differs, and
             // it logs under the same service URI.
@@ -1098,14 +1094,14 @@ namespace MelvoLin
 
             try
             {
-                responsedata = encrypt_decrypt.Decrypt(Req1.EncryptedPayload, skey);
+                RequestBody = encrypt_decrypt.Decrypt(Req1.EncryptedPayload, skey);
 
-                string cleanRequest = CleanJson(responsedata);
+                string cleanRequest = CleanJson(RequestBody);
                 string Is8L = "N";
                 string Is9L = "N";
                 string Is1851 = "N";
                 string Is19512 = "N";
-                autoAdjudication = JsonConvert.DeserializeObject<AutoAdjudicationReq>(responsedata);
+                autoAdjudication = JsonConvert.DeserializeObject<AutoAdjudicationReq>(RequestBody);
 
                 // This is the same walk as AutoAdjudication. If anything throws, only the totals
                 // reset to zero; raised flags stay set.
@@ -1170,7 +1166,7 @@ namespace MelvoLin
 
                 adjRequest = JsonConvert.SerializeObject(autoAdjudication);
                 cleanRequest.Replace("&", "");
-                string convertedJSONString = JsonConvert.SerializeObject(responsedata);
+                string convertedJSONString = JsonConvert.SerializeObject(RequestBody);
                 ht.Clear();
                 ht.Add("@RequestUri", "https://esb-sit.example/MelvoLin/Service1.svc/AutoAdjudication");
                 ht.Add("@RequestMessage", convertedJSONString);
@@ -1178,20 +1174,20 @@ namespace MelvoLin
 
                 ht.Clear();
                 ht.Add("@RequestUri", adjAPI.ToString());
-                ht.Add("@RequestMessage", responsedata);
+                ht.Add("@RequestMessage", RequestBody);
                 Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
                 api.CallPostAPI(adjAPI, adjRequest, ref responseResult);
-                RequestBody = encrypt_decrypt.Encrypt(responseResult, skey);
+                ResMessage = encrypt_decrypt.Encrypt(responseResult, skey);
             }
             catch (Exception ex)
             {
                 responseResult = ex.Message;
-                RequestBody = encrypt_decrypt.Encrypt(responseResult, skey);
+                ResMessage = encrypt_decrypt.Encrypt(responseResult, skey);
             }
-            res.EncryptedResponsePayload = RequestBody;
+            res.EncryptedResponsePayload = ResMessage;
             ht.Clear();
             ht.Add("@Id", Id);
-            ht.Add("@ResMessage", RequestBody.ToString());
+            ht.Add("@ResMessage", ResMessage.ToString());
             dal.execute_sprc("SP_UpdateLogs", ht);
             ht.Clear();
             ht.Add("@Id", Id2);
