@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace MelvoLin
 {
     /// <summary>
-    /// The feedback payload. remarks may start with a comma, and Files is never set by the mapper.
+    /// The feedback payload. Files is never set by the mapper.
     /// </summary>
     public class ReverseFeedbackRequest
     {
