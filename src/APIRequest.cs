@@ -85,12 +85,11 @@ namespace MelvoLin
                 httpWebRequest.Method = "POST";
                 httpWebRequest.ProtocolVersion = HttpVersion.Version11;
                 httpWebRequest.ContentType = "application/json";
-                var newrequestXML = requestXML;
                 // ContentLength must equal the UTF-8 byte count rather than the character count;
                 // for example "é" is one char but two bytes. A smaller value makes the write
                 // throw, and a larger one leaves the request incomplete. A null requestXML throws
                 // here and ends up in responseXML as the message.
-                httpWebRequest.ContentLength = System.Text.Encoding.UTF8.GetByteCount(newrequestXML);
+                httpWebRequest.ContentLength = System.Text.Encoding.UTF8.GetByteCount(requestXML);
                 // 180000 ms is three minutes, which is longer than the GET timeout.
                 httpWebRequest.Timeout = 180000;
 
@@ -101,7 +100,7 @@ namespace MelvoLin
                     if (stream == null)
                         return false;
 
-                    byte[] xmlDoc = System.Text.Encoding.UTF8.GetBytes(newrequestXML);
+                    byte[] xmlDoc = System.Text.Encoding.UTF8.GetBytes(requestXML);
                     stream.Write(xmlDoc, 0, xmlDoc.Length);
                     // The body must be fully written and the stream closed before GetResponse, or
                     // the request is never completed.
@@ -159,10 +158,9 @@ namespace MelvoLin
                 httpWebRequest.Headers.Add("X-App-Version", "1.2");
                 httpWebRequest.ProtocolVersion = HttpVersion.Version11;
                 httpWebRequest.ContentType = "text/plain";
-                var newrequestXML = requestXML;
                 // This follows the same byte-count rule as CallPostAPI, so it must stay in step
                 // with the encoding used for the write.
-                httpWebRequest.ContentLength = System.Text.Encoding.UTF8.GetByteCount(newrequestXML);
+                httpWebRequest.ContentLength = System.Text.Encoding.UTF8.GetByteCount(requestXML);
                 httpWebRequest.Timeout = 180000;
                 // Every submit request is routed through this proxy, while the other methods
                 // either bypass one or use the system default.
@@ -172,7 +170,7 @@ namespace MelvoLin
                     if (stream == null)
                         return false;
 
-                    byte[] xmlDoc = System.Text.Encoding.UTF8.GetBytes(newrequestXML);
+                    byte[] xmlDoc = System.Text.Encoding.UTF8.GetBytes(requestXML);
                     stream.Write(xmlDoc, 0, xmlDoc.Length);
                     stream.Close();
                 }
@@ -227,8 +225,7 @@ namespace MelvoLin
                 httpWebRequest.Headers.Add("Password", System.Configuration.ConfigurationManager.AppSettings["SearchPassword"]);
                 httpWebRequest.ProtocolVersion = HttpVersion.Version11;
                 httpWebRequest.ContentType = "application/json";
-                var newrequestXML = requestXML;
-                httpWebRequest.ContentLength = System.Text.Encoding.UTF8.GetByteCount(newrequestXML);
+                httpWebRequest.ContentLength = System.Text.Encoding.UTF8.GetByteCount(requestXML);
                 httpWebRequest.Timeout = 180000;
 
                 using (var stream = httpWebRequest.GetRequestStream())
@@ -236,7 +233,7 @@ namespace MelvoLin
                     if (stream == null)
                         return false;
 
-                    byte[] xmlDoc = System.Text.Encoding.UTF8.GetBytes(newrequestXML);
+                    byte[] xmlDoc = System.Text.Encoding.UTF8.GetBytes(requestXML);
                     stream.Write(xmlDoc, 0, xmlDoc.Length);
                     stream.Close();
                 }
@@ -291,15 +288,12 @@ namespace MelvoLin
                 wr.ProtocolVersion = HttpVersion.Version11;
 
                 var response = (HttpWebResponse)wr.GetResponse();
-                // The status code is read but never used, because non-success statuses already
-                // throw before this line.
-                int code = (int)response.StatusCode;
                 // The body is decoded as UTF-8 whatever charset the response declares.
                 var reader = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);
                 var result = reader.ReadToEnd();
                 response.Close();
                 responseXML = result;
-                return true; ;
+                return true;
             }
             catch (Exception ex)
             {

@@ -9,7 +9,6 @@ namespace MelvoLin
         public ClaimSubmitReq Map(EventTrigger_Claim eventTrigger_Claim, ref string ClaimMode, ref string flag)
         {
             ClaimSubmitReq claimSubmitReq = new ClaimSubmitReq();
-            PreviousPolicyDetail previousPolicyDetail = new PreviousPolicyDetail();
             InsuredDetail insuredDetail = new InsuredDetail();
             PolicyDetails policyDetail = new PolicyDetails();
             PatientDetails patientDetails = new PatientDetails();
@@ -26,7 +25,7 @@ namespace MelvoLin
             // example, "1212000045" gives "1212". A number shorter than four characters gives a
             // shorter string, which matches no branch below.
             string source_system = new string(eventTrigger_Claim.application_number.ToString().Take(4).ToArray());
-            string firstStatus, previousStatus, prestatus2;
+            string firstStatus, previousStatus;
 
             foreach (var property in eventTrigger_Claim.claims.claimProperties)
             {
@@ -118,7 +117,7 @@ namespace MelvoLin
                 if (property.name == "Probable DOA")
                 {
                     if (!string.IsNullOrEmpty(property.value))
-                        ProbableDOA = property.value.ToString();
+                        ProbableDOA = property.value;
                 }
                 if (property.name == "Date of Admission")
                 {
@@ -130,12 +129,12 @@ namespace MelvoLin
                 if (property.name == "Probable DOD")
                 {
                     if (!string.IsNullOrEmpty(property.value))
-                        ProbableDOD = property.value.ToString();
+                        ProbableDOD = property.value;
                 }
                 if (property.name == "Expected Time of Discharge")
                 {
                     if (!string.IsNullOrEmpty(property.value))
-                        DischargeTime = property.value.ToString();
+                        DischargeTime = property.value;
                 }
                 if (property.name == "Date of Discharge")
                 {
@@ -187,7 +186,6 @@ namespace MelvoLin
             }
             firstStatus = string.Empty;
             previousStatus = string.Empty;
-            prestatus2 = string.Empty;
             // The follow-ups are read in order. The first non-empty status code goes into
             // firstStatus. The entry right after it goes into previousStatus and is looked up. For
             // example, with codes "ID", "PI", "IB", firstStatus is "ID" and previousStatus is "PI".
@@ -256,8 +254,7 @@ namespace MelvoLin
             // decides the claim status and amounts.
             foreach (var claimDetail in eventTrigger_Claim.claims.claimsDetails)
             {
-                string currents_status = CodeLookup.GetReferenceValue("Claim Status", claimDetail.claim_Status, "bancs_code_To_filter_desc");
-                claimSubmitReq.claimStatus = currents_status;
+                claimSubmitReq.claimStatus = CodeLookup.GetReferenceValue("Claim Status", claimDetail.claim_Status, "bancs_code_To_filter_desc");
                 claimData.claimNumber = claimDetail.claim_number;
                 claimData.policyZone = claimDetail.zone;
                 claimData.dateOfDiagnosis = claimDetail.date_of_admission;
@@ -385,9 +382,8 @@ namespace MelvoLin
             }
             foreach (var claimDetail in eventTrigger_Claim.claims.claimsDetails)
             {
-                string currents_status = CodeLookup.GetReferenceValue("Claim Status", claimDetail.claim_Status, "bancs_code_To_filter_desc");
                 rfq.claimNumber = claimDetail.claim_number;
-                rfq.status = currents_status;
+                rfq.status = CodeLookup.GetReferenceValue("Claim Status", claimDetail.claim_Status, "bancs_code_To_filter_desc");
                // event_type must be non-null, or ToUpper throws.
                if( eventTrigger_Claim.event_type.ToUpper() == "CLAIMS-HD")
                 {
@@ -408,8 +404,7 @@ namespace MelvoLin
                     rfq.remarks = null;
                     foreach (var ClaimQueryDocumentEntity in eventTrigger_Claim.claims.claimQueryDocuments)
                     {
-                        string queryRemarks = string.Empty;
-                        queryRemarks = ClaimQueryDocumentEntity.queryDetails;
+                        string queryRemarks = ClaimQueryDocumentEntity.queryDetails;
                         rfq.remarks = string.IsNullOrEmpty(rfq.remarks) ? queryRemarks : rfq.remarks + "," + queryRemarks;
                     }
                 }

@@ -8,7 +8,6 @@ using System.Web.Script.Serialization;
 using System.ServiceModel.Web;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
-using System.Security.Cryptography;
 
 
 namespace MelvoLin
@@ -47,10 +46,8 @@ namespace MelvoLin
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
             string getEntity = string.Empty;
-            JavaScriptSerializer js = new JavaScriptSerializer();
             GetEntityReq getEntityReq = new GetEntityReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             CommnRes res = new CommnRes();
             try
             {
@@ -78,7 +75,7 @@ namespace MelvoLin
                 Id = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
                 ht.Clear();
-                ht.Add("@RequestUri", getEntity.ToString());
+                ht.Add("@RequestUri", getEntity);
                 ht.Add("@RequestMessage", "");
                 Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
@@ -104,17 +101,17 @@ namespace MelvoLin
             string responseEnvelope = new JavaScriptSerializer().Serialize(res);
             ht.Clear();
             ht.Add("@Id", Id);
-            ht.Add("@ResMessage", ResMessage.ToString());
+            ht.Add("@ResMessage", ResMessage);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", responseEnvelope.ToString());
+            ht.Add("@ResMessage", responseEnvelope);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id3);
-            ht.Add("@ResMessage", Response_Data.ToString());
+            ht.Add("@ResMessage", Response_Data);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             return res;
@@ -132,10 +129,8 @@ namespace MelvoLin
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
             string customerDetails = string.Empty;
-            JavaScriptSerializer js = new JavaScriptSerializer();
             CustomerDetailsReq customerDetailsReq = new CustomerDetailsReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             CommnRes res = new CommnRes();
             try
             {
@@ -150,7 +145,7 @@ namespace MelvoLin
                 Id = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
                 ht.Clear();
-                ht.Add("@RequestUri", customerDetails.ToString());
+                ht.Add("@RequestUri", customerDetails);
                 ht.Add("@RequestMessage", "");
                 Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
@@ -171,17 +166,17 @@ namespace MelvoLin
             string responseEnvelope = new JavaScriptSerializer().Serialize(res);
             ht.Clear();
             ht.Add("@Id", Id);
-            ht.Add("@ResMessage", ResMessage.ToString());
+            ht.Add("@ResMessage", ResMessage);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", responseEnvelope.ToString());
+            ht.Add("@ResMessage", responseEnvelope);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id3);
-            ht.Add("@ResMessage", Response_Data.ToString());
+            ht.Add("@ResMessage", Response_Data);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             return res;
@@ -201,10 +196,8 @@ namespace MelvoLin
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
             string claimHistory = ConfigurationManager.AppSettings["esb-sit"] + "/Claim_History/Service1.svc/ClaimHistory";
-            JavaScriptSerializer js = new JavaScriptSerializer();
             ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             try
             {
                 RequestMessage = new JavaScriptSerializer().Serialize(Req1);
@@ -217,7 +210,7 @@ namespace MelvoLin
                 Id = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
                 ht.Clear();
-                ht.Add("@RequestUri", claimHistory.ToString());
+                ht.Add("@RequestUri", claimHistory);
                 ht.Add("@RequestMessage", RequestBody);
                 Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
@@ -240,17 +233,17 @@ namespace MelvoLin
             string responseEnvelope = new JavaScriptSerializer().Serialize(res);
             ht.Clear();
             ht.Add("@Id", Id);
-            ht.Add("@ResMessage", ResMessage.ToString());
+            ht.Add("@ResMessage", ResMessage);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", responseEnvelope.ToString());
+            ht.Add("@ResMessage", responseEnvelope);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id3);
-            ht.Add("@ResMessage", Response_Data.ToString());
+            ht.Add("@ResMessage", Response_Data);
             dal.execute_sprc("SP_UpdateLogs", ht);
             return res;
         }
@@ -268,10 +261,7 @@ namespace MelvoLin
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_CBC_KEY";
             string SwitchApiName = ConfigurationManager.AppSettings["apim-uat"] + "/ClaimsApi/MB_BeneficiarySearch";
-            JavaScriptSerializer js = new JavaScriptSerializer();
-            ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             try
             {
                 RequestMessage = new JavaScriptSerializer().Serialize(Req1);
@@ -287,8 +277,6 @@ namespace MelvoLin
                 ResMessage = encrypt_decrypt.EncryptCBC(Response_Data, skey);
             }
             res.EncryptedResponsePayload = ResMessage;
-
-           string foo = new JavaScriptSerializer().Serialize(res);
 
             return res;
         }
@@ -306,10 +294,7 @@ namespace MelvoLin
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_CBC_KEY";
             string SwitchApiName = ConfigurationManager.AppSettings["apim-uat"] + "/ClaimsApi/BillEntryandClaimSubmission";
-            JavaScriptSerializer js = new JavaScriptSerializer();
-            ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             try
             {
                 RequestMessage = new JavaScriptSerializer().Serialize(Req1);
@@ -324,7 +309,6 @@ namespace MelvoLin
             }
             res.EncryptedResponsePayload = ResMessage;
 
-            string foo = new JavaScriptSerializer().Serialize(res);
             return res;
         }
 
@@ -342,10 +326,7 @@ namespace MelvoLin
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_CBC_KEY";
             string SwitchApiName = ConfigurationManager.AppSettings["apim-uat"] + "/ClaimsApi/MB_EnhancementDischarge";
-            JavaScriptSerializer js = new JavaScriptSerializer();
-            ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             try
             {
                 RequestMessage = new JavaScriptSerializer().Serialize(Req1);
@@ -360,7 +341,6 @@ namespace MelvoLin
             }
             res.EncryptedResponsePayload = ResMessage;
 
-            string foo = new JavaScriptSerializer().Serialize(res);
             return res;
         }
 
@@ -378,10 +358,7 @@ namespace MelvoLin
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_CBC_KEY";
             string SwitchApiName = ConfigurationManager.AppSettings["apim-uat"] + "/ClaimsApi/BillEntryandDischarge";
-            JavaScriptSerializer js = new JavaScriptSerializer();
-            ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             try
             {
                 RequestMessage = new JavaScriptSerializer().Serialize(Req1);
@@ -396,7 +373,6 @@ namespace MelvoLin
             }
             res.EncryptedResponsePayload = ResMessage;
 
-            string foo = new JavaScriptSerializer().Serialize(res);
             return res;
         }
 
@@ -414,10 +390,7 @@ namespace MelvoLin
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_CBC_KEY";
             string SwitchApiName = ConfigurationManager.AppSettings["apim-uat"] + "/ClaimsApi/SettlementAndCancellation";
-            JavaScriptSerializer js = new JavaScriptSerializer();
-            ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             try
             {
                 RequestMessage = new JavaScriptSerializer().Serialize(Req1);
@@ -432,7 +405,6 @@ namespace MelvoLin
             }
             res.EncryptedResponsePayload = ResMessage;
 
-            string foo = new JavaScriptSerializer().Serialize(res);
             return res;
         }
         #endregion
@@ -452,17 +424,13 @@ namespace MelvoLin
             string claimSubmit = ConfigurationManager.AppSettings["claims-partner-dev"] + "/poc-enhancement/api/e/claim/claimSubmit";
             string claimSubmit1 = ConfigurationManager.AppSettings["claims-partner-dev2"] + "/poc-enhancement/api/e/claim/claimSubmit";
             string OmniDocs = ConfigurationManager.AppSettings["doc-utility-uat"] + "/OmniDocsSrchDwldAPI/Service.svc/OmniDocsSearchAPI";
-            JavaScriptSerializer js = new JavaScriptSerializer();
-            Searchdoc searchdoc = new Searchdoc();
 
             string responseresult = "";
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             string searchres = string.Empty;
             SearchRes result = new SearchRes();
             string claimMode = string.Empty;
             string vitrayaFlag = string.Empty;
-            GetclaimRes GetClaimResResult = new GetclaimRes();
             string Policyno = string.Empty;
             string mediBuddyRef=string.Empty;
             Mapping mapping=new Mapping();
@@ -489,7 +457,7 @@ namespace MelvoLin
                     // searches on the claim number alone, with no delay.
                     if (Req1.event_type== "CLAIMS-ID" && (Req1.claims.claimMode == "HP" || Req1.claims.claimMode == "NHCX"))
                     {
-                        mediBuddyRef = Req1.claims.medibuddy_reference_no?.ToString();
+                        mediBuddyRef = Req1.claims.medibuddy_reference_no;
                         // When there is no reference number, the search falls back to the
                         // single-parameter request. That request already has the claim number
                         // substituted in.
@@ -505,7 +473,7 @@ namespace MelvoLin
                         // WebOperationContext.Current is only present when the call comes in
                         // through the web binding. Without it this line throws, and the catch
                         // returns the exception message.
-                        var Direct = WebOperationContext.Current.IncomingRequest.Headers["Direct"]?.ToString();
+                        var Direct = WebOperationContext.Current.IncomingRequest.Headers["Direct"];
                         if (string.IsNullOrEmpty(Direct) || Direct != "Y")
                         {
                             // Unless the caller sends header Direct=Y, this request thread blocks
@@ -520,7 +488,6 @@ namespace MelvoLin
                         // catch then turns that into the returned message, and nothing is
                         // submitted.
                         int numberOfSearchResponses = result.SearchResponse.Count();
-                        string jsonres = string.Empty;
                         // Any documents set by mapping.Map are replaced by the search results.
                         // noOfDocuments always equals the number of search hits, and is "0" when
                         // the search finds nothing.
@@ -553,7 +520,6 @@ namespace MelvoLin
                         api.CallSearchRequestAPI(OmniDocs, OmniDocsRequest, ref searchres);
                         result = new JavaScriptSerializer().Deserialize<SearchRes>(searchres);
                         int numberOfSearchResponses = result.SearchResponse.Count();
-                        string jsonres = string.Empty;
                         claimSubmitReq.claimData.documents = new List<Document>();
                         claimSubmitReq.claimData.noOfDocuments = numberOfSearchResponses.ToString();
                         foreach (var property in result.SearchResponse)
@@ -587,7 +553,7 @@ namespace MelvoLin
                     if (firstFourDigits == "1112")
                     {
                         ht.Clear();
-                        ht.Add("@RequestUri", claimSubmit.ToString());
+                        ht.Add("@RequestUri", claimSubmit);
                         ht.Add("@RequestMessage", RequestBody);
                         Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
                         // What is posted is the Commnreq wrapper serialized to JSON, holding the
@@ -598,7 +564,7 @@ namespace MelvoLin
                     else
                     {
                         ht.Clear();
-                        ht.Add("@RequestUri", claimSubmit1.ToString());
+                        ht.Add("@RequestUri", claimSubmit1);
                         ht.Add("@RequestMessage", RequestBody);
                         Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
                         responseresult = new JavaScriptSerializer().Serialize(commnreq);
@@ -623,7 +589,7 @@ namespace MelvoLin
             // row is the one updated.
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", Response.ToString());
+            ht.Add("@ResMessage", Response);
             dal.execute_sprc("SP_UpdateLogs", ht);
             return Response;
 
@@ -643,10 +609,8 @@ namespace MelvoLin
             string skey = "YOUR_PAYLOAD_KEY";
             string adjAPI = ConfigurationManager.AppSettings["esb-sit"] + "/ClaimAutoAdjudication1/Service1.svc/AutoAdjudication";
 
-            JavaScriptSerializer js = new JavaScriptSerializer();
             AutoAdjudicationReq autoAdjudication = new AutoAdjudicationReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             CommnRes res = new CommnRes();
             double overallDiscPay = 0;
             double overallCopay = 0;
@@ -675,12 +639,12 @@ namespace MelvoLin
                         foreach (var itemObj in itemSummary.Obj1)
                         {
 
-                            if ((itemObj.ExpenseCode_level1 == "800000"))
+                            if (itemObj.ExpenseCode_level1 == "800000")
                             {
                                 Is8L = "Y";
                             }
 
-                            if ((itemObj.ExpenseCode_level1 == "900000"))
+                            if (itemObj.ExpenseCode_level1 == "900000")
                             {
                                 Is9L = "Y";
                             }
@@ -690,14 +654,14 @@ namespace MelvoLin
                             foreach (var itemParticular in itemObj.Particulars)
                             {
 
-                                if ((itemParticular.ExpenseCode_level3 == "E815001"))
+                                if (itemParticular.ExpenseCode_level3 == "E815001")
                                 {
                                     Is1851 = "Y";
                                 }
 
 
 
-                                if ((itemParticular.ExpenseCode_level3 == "E926001"))
+                                if (itemParticular.ExpenseCode_level3 == "E926001")
                                 {
                                     Is19512 = "Y";
                                 }
@@ -747,7 +711,7 @@ namespace MelvoLin
                 Id = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
                 ht.Clear();
-                ht.Add("@RequestUri", adjAPI.ToString());
+                ht.Add("@RequestUri", adjAPI);
                 ht.Add("@RequestMessage", RequestBody);
                 Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
                 api.CallPostAPI(adjAPI, adjRequest, ref responseResult);
@@ -761,11 +725,11 @@ namespace MelvoLin
             res.EncryptedResponsePayload = ResMessage;
             ht.Clear();
             ht.Add("@Id", Id);
-            ht.Add("@ResMessage", ResMessage.ToString());
+            ht.Add("@ResMessage", ResMessage);
             dal.execute_sprc("SP_UpdateLogs", ht);
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", responseResult.ToString());
+            ht.Add("@ResMessage", responseResult);
             dal.execute_sprc("SP_UpdateLogs", ht);
             return res;
         }
@@ -803,11 +767,9 @@ namespace MelvoLin
             string skey = "YOUR_PAYLOAD_KEY";
             string ReverseFeedbackURL = ConfigurationManager.AppSettings["claims-partner"] + "/insurer/api/e/claim/cashlessresponse";
             string ReverseFeedbackStatus = string.Empty;
-            JavaScriptSerializer js = new JavaScriptSerializer();
 
             string responseresult = "";
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             Commnreq commnreq = new Commnreq();
             Mapping mapping= new Mapping();
             try
@@ -822,7 +784,7 @@ namespace MelvoLin
                     responseresult = encrypt_decrypt.Encrypt(RequestBody, skey);
                     commnreq.EncryptedPayload = responseresult;
                     ht.Clear();
-                    ht.Add("@RequestUri", ReverseFeedbackURL.ToString());
+                    ht.Add("@RequestUri", ReverseFeedbackURL);
                     ht.Add("@RequestMessage", RequestBody);
                     Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
                     // As in ClaimSubmit, the encrypted payload is posted inside a serialized
@@ -847,7 +809,7 @@ namespace MelvoLin
             // last pointed to on this instance.
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", Response.ToString());
+            ht.Add("@ResMessage", Response);
             dal.execute_sprc("SP_UpdateLogs", ht);
             return Response;
 
@@ -873,10 +835,8 @@ namespace MelvoLin
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
             string getEntity = string.Empty;
-            JavaScriptSerializer js = new JavaScriptSerializer();
             GetEntityReq getEntityReq = new GetEntityReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             CommnRes res = new CommnRes();
             try
             {
@@ -898,7 +858,7 @@ namespace MelvoLin
                 Id = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
                 ht.Clear();
-                ht.Add("@RequestUri", getEntity.ToString());
+                ht.Add("@RequestUri", getEntity);
                 ht.Add("@RequestMessage", "");
                 Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
@@ -919,17 +879,17 @@ namespace MelvoLin
             string responseEnvelope = new JavaScriptSerializer().Serialize(res);
             ht.Clear();
             ht.Add("@Id", Id);
-            ht.Add("@ResMessage", ResMessage.ToString());
+            ht.Add("@ResMessage", ResMessage);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", responseEnvelope.ToString());
+            ht.Add("@ResMessage", responseEnvelope);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id3);
-            ht.Add("@ResMessage", Response_Data.ToString());
+            ht.Add("@ResMessage", Response_Data);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             return res;
@@ -947,10 +907,8 @@ namespace MelvoLin
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
             string customerDetails = string.Empty;
-            JavaScriptSerializer js = new JavaScriptSerializer();
             CustomerDetailsReq customerDetailsReq = new CustomerDetailsReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             CommnRes res = new CommnRes();
             try
             {
@@ -965,7 +923,7 @@ namespace MelvoLin
                 Id = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
                 ht.Clear();
-                ht.Add("@RequestUri", customerDetails.ToString());
+                ht.Add("@RequestUri", customerDetails);
                 ht.Add("@RequestMessage", "");
                 Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
@@ -986,17 +944,17 @@ namespace MelvoLin
             string responseEnvelope = new JavaScriptSerializer().Serialize(res);
             ht.Clear();
             ht.Add("@Id", Id);
-            ht.Add("@ResMessage", ResMessage.ToString());
+            ht.Add("@ResMessage", ResMessage);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", responseEnvelope.ToString());
+            ht.Add("@ResMessage", responseEnvelope);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id3);
-            ht.Add("@ResMessage", Response_Data.ToString());
+            ht.Add("@ResMessage", Response_Data);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             return res;
@@ -1016,10 +974,8 @@ namespace MelvoLin
             string RequestMessage = string.Empty; string ResMessage = string.Empty; string RequestBody = string.Empty; string Response_Data = string.Empty;
             string skey = "YOUR_PAYLOAD_KEY";
             string claimHistory = ConfigurationManager.AppSettings["esb-sit"] + "/Claim_History/Service1.svc/ClaimHistory";
-            JavaScriptSerializer js = new JavaScriptSerializer();
             ClaimHistoryReq claimHistoryReq = new ClaimHistoryReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             try
             {
                 RequestMessage = new JavaScriptSerializer().Serialize(Req1);
@@ -1032,7 +988,7 @@ namespace MelvoLin
                 Id = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
                 ht.Clear();
-                ht.Add("@RequestUri", claimHistory.ToString());
+                ht.Add("@RequestUri", claimHistory);
                 ht.Add("@RequestMessage", RequestBody);
                 Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
@@ -1053,17 +1009,17 @@ namespace MelvoLin
             string responseEnvelope = new JavaScriptSerializer().Serialize(res);
             ht.Clear();
             ht.Add("@Id", Id);
-            ht.Add("@ResMessage", ResMessage.ToString());
+            ht.Add("@ResMessage", ResMessage);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", responseEnvelope.ToString());
+            ht.Add("@ResMessage", responseEnvelope);
             dal.execute_sprc("SP_UpdateLogs", ht);
 
             ht.Clear();
             ht.Add("@Id", Id3);
-            ht.Add("@ResMessage", Response_Data.ToString());
+            ht.Add("@ResMessage", Response_Data);
             dal.execute_sprc("SP_UpdateLogs", ht);
             return res;
         }
@@ -1083,10 +1039,8 @@ namespace MelvoLin
             // it logs under the same service URI.
             string adjAPI = ConfigurationManager.AppSettings["apim-uat"] + "/ClaimsApi/AutoAdjudication";
 
-            JavaScriptSerializer js = new JavaScriptSerializer();
             AutoAdjudicationReq autoAdjudication = new AutoAdjudicationReq();
             APIRequest api = new APIRequest();
-            encrypt_decrypt ss = new encrypt_decrypt();
             CommnRes res = new CommnRes();
             double overallDiscPay = 0;
             double overallCopay = 0;
@@ -1112,12 +1066,12 @@ namespace MelvoLin
                         foreach (var itemObj in itemSummary.Obj1)
                         {
 
-                            if ((itemObj.ExpenseCode_level1 == "800000"))
+                            if (itemObj.ExpenseCode_level1 == "800000")
                             {
                                 Is8L = "Y";
                             }
 
-                            if ((itemObj.ExpenseCode_level1 == "900000"))
+                            if (itemObj.ExpenseCode_level1 == "900000")
                             {
                                 Is9L = "Y";
                             }
@@ -1127,14 +1081,14 @@ namespace MelvoLin
                             foreach (var itemParticular in itemObj.Particulars)
                             {
 
-                                if ((itemParticular.ExpenseCode_level3 == "E815001"))
+                                if (itemParticular.ExpenseCode_level3 == "E815001")
                                 {
                                     Is1851 = "Y";
                                 }
 
 
 
-                                if ((itemParticular.ExpenseCode_level3 == "E926001"))
+                                if (itemParticular.ExpenseCode_level3 == "E926001")
                                 {
                                     Is19512 = "Y";
                                 }
@@ -1173,7 +1127,7 @@ namespace MelvoLin
                 Id = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
 
                 ht.Clear();
-                ht.Add("@RequestUri", adjAPI.ToString());
+                ht.Add("@RequestUri", adjAPI);
                 ht.Add("@RequestMessage", RequestBody);
                 Id2 = dal.execute_sprc_with_return("sp_TPA_InsertServiceLog", ht);
                 api.CallPostAPI(adjAPI, adjRequest, ref responseResult);
@@ -1187,11 +1141,11 @@ namespace MelvoLin
             res.EncryptedResponsePayload = ResMessage;
             ht.Clear();
             ht.Add("@Id", Id);
-            ht.Add("@ResMessage", ResMessage.ToString());
+            ht.Add("@ResMessage", ResMessage);
             dal.execute_sprc("SP_UpdateLogs", ht);
             ht.Clear();
             ht.Add("@Id", Id2);
-            ht.Add("@ResMessage", responseResult.ToString());
+            ht.Add("@ResMessage", responseResult);
             dal.execute_sprc("SP_UpdateLogs", ht);
             return res;
         }
